@@ -14,6 +14,14 @@ namespace nsValleTec
 	/// </summary>
     public class LIBString
     {
+        /// <summary>
+        /// Shift_JIS,EUC-JP,ISO-2022-JPなどのコードページを使えるように登録する
+        /// </summary>
+        static LIBString()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         /// <summary> 
         /// 前後の半角・全角の空白,タブ,改行,リターンをトリムする
         /// </summary>
