@@ -823,7 +823,7 @@ namespace nsValleTec
                         iEUCCount = iEUCCount + 2;
                         i = i + 1;
                     }
-                    else if (iSize - 2 > i && byt == 0x8E && byt2 >= 0xA1 && byt2 <= 0xFE && byts[i + 2] >= 0xA1 && byts[i + 2] <= 0xFE)
+                    else if (iSize - 2 > i && byt == 0x8F && byt2 >= 0xA1 && byt2 <= 0xFE && byts[i + 2] >= 0xA1 && byts[i + 2] <= 0xFE)
                     {
                         iEUCCount = iEUCCount + 3;
                         i = i + 2;
@@ -1165,7 +1165,7 @@ namespace nsValleTec
                         blBreak = true;
                     }
                 }
-                else if (i < iSize - 3)
+                if (blBreak == false && i < iSize - 3)
                 {
                     byt2 = abyString[i + 1];
                     byt3 = abyString[i + 2];
@@ -1177,7 +1177,7 @@ namespace nsValleTec
                         blBreak = true;
                     }
                 }
-                else if (i < iSize - 5)
+                if (blBreak == false && i < iSize - 5)
                 {
                     byt2 = abyString[i + 1];
                     byt3 = abyString[i + 2];
@@ -1526,7 +1526,7 @@ namespace nsValleTec
             int i;
             string szChar;
             int iSize;
-            // Only these 45 base letters are detected; half-width small kana, the long-vowel mark
+            // Only these 46 base letters are detected; half-width small kana, the long-vowel mark
             // and the voicing marks are not in the list.
             string strHankakuKana = "ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾊﾋﾌﾍﾎﾏﾐﾑﾒﾓﾔﾕﾖﾗﾘﾙﾚﾛﾜｦﾝ";
 
