@@ -580,9 +580,9 @@ namespace nsValleTec
                 // swallows it.
                 if (System.IO.File.Exists(szFullPath))
                 {
-                    // FileMode.Open without a FileAccess argument asks for read/write access, so a
-                    // read-only or locked file throws here and the method returns null.
-                    using (fs = new FileStream(szFullPath, FileMode.Open))
+                    // Read access alone, shared with other readers and writers, so a read-only file
+                    // or one another process holds open can still be read.
+                    using (fs = new FileStream(szFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         objEnc = GetTextEncoding(fs, iSize);
                     }
@@ -876,10 +876,9 @@ namespace nsValleTec
         /// <returns></returns>
         public static Encoding GetTextEncoding(string szString)
         {
-            // ASCII encoding turns every character above 0x7F into '?' (0x3F). The bytes are
-            // therefore always 7-bit: the result is iso-2022-jp when an ESC sequence is present
-            // and us-ascii otherwise.
-            return GetTextEncoding(System.Text.Encoding.ASCII.GetBytes(szString));
+            // As in GetCodeString(string), each character up to U+00FF becomes one byte of the
+            // same value, so a string that carries raw bytes is judged on those bytes.
+            return GetTextEncoding(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(szString));
         }
 
         /// <summary> 
@@ -1560,8 +1559,8 @@ namespace nsValleTec
             int iLast;
             string szRegWildcard = "";
 
-            // "?" becomes "." and "*" becomes ".*". Every other character is copied into the
-            // pattern unchanged and keeps its regex meaning, so "a.b" also matches "axb".
+            // "?" becomes "." and "*" becomes ".*". Every other character is escaped and matches
+            // only itself, so "a.b" does not match "axb".
             iLast = szWildcard.Length;
             szRegWildcard = "";
             for (iLoop = 0; iLoop < iLast; iLoop++)
@@ -1577,7 +1576,7 @@ namespace nsValleTec
                     szRegWildcard = szRegWildcard + ".*";
                     continue;
                 }
-                szRegWildcard = szRegWildcard + szChar;
+                szRegWildcard = szRegWildcard + Regex.Escape(szChar);
             }
 
             // An empty wildcard makes Substring throw here, and there is no catch in this method.
@@ -1621,6 +1620,8 @@ namespace nsValleTec
             byte byt;
             List<Byte> alData = new List<Byte>();
             int iLoop;
+            int iStart;
+            int iCount;
 
             //'0:1byteバイナリ　1:2byteバイナリ　2:ASCII
             int iFlag = -1;
@@ -1629,16 +1630,17 @@ namespace nsValleTec
             for (iLoop = 0; iLoop < szString.Length; iLoop++)
             {
 
-                // Only this copy of the character is upper-cased, for the "%" test; the look-ahead
-                // below reads the original character.
                 szChar = szString.Substring(iLoop, 1).ToUpper();
 
-                // A "%" is followed by two hex digits giving one byte, or by "U" and hex digits
-                // read as two bytes in text order: "%41" gives 0x41, and "%U3042" gives 0x30 then
-                // 0x42. A non-hex digit makes Convert.ToByte throw FormatException, which is not
-                // caught here.
+                // A "%" is followed by two hex digits giving one byte, or by "U" or "u" and hex
+                // digits read as two bytes in text order: "%41" gives 0x41, and "%U3042" gives 0x30
+                // then 0x42. When a digit is not hex, the "%" is kept as an ordinary character and
+                // the text after it is read again: "%zz" gives "%zz".
                 if (szChar == "%")
                 {
+                    //16進数として読めない場合に戻す位置
+                    iStart = iLoop;
+                    iCount = alData.Count;
                     //'-------------------------------
                     //'1byteバイナリなのか2byteバイナリかを判別
                     //'-------------------------------
@@ -1647,7 +1649,7 @@ namespace nsValleTec
 
                     if (iLoop + 1 < szString.Length)
                     {
-                        szChar = szString.Substring(iLoop + 1, 1);
+                        szChar = szString.Substring(iLoop + 1, 1).ToUpper();
 
                         if (szChar == "U")
                         {
@@ -1674,104 +1676,114 @@ namespace nsValleTec
                         iFlag = 0;
                     }
 
-                    switch (iFlag)
+                    try
                     {
-                        case 0:
-                            iLoop = iLoop + 1;
+                        switch (iFlag)
+                        {
+                            case 0:
+                                iLoop = iLoop + 1;
 
-                            // A "%" at the very end of the text adds nothing and ends the loop.
-                            if (iLoop >= szString.Length)
-                            {
+                                // A "%" at the very end of the text adds nothing and ends the loop.
+                                if (iLoop >= szString.Length)
+                                {
+                                    break;
+                                }
+
+                                szChar = szString.Substring(iLoop, 1);
+                                //URLエンコードされていない場合でも%が入った時点で
+                                //バイナリとして判定する
+                                byt = (byte)(Convert.ToByte(szChar, 16) * 16);
+                                if (byt == 0xFE || byt == 0xFF)
+                                {//特殊文字ではないことが確定したため即飛ばす※処理速度向上
+                                    continue;
+                                }
+                                else
+                                {
+                                    iLoop = iLoop + 1;
+                                    if (iLoop >= szString.Length)
+                                    {
+                                        break;
+                                    }
+                                    szChar = szString.Substring(iLoop, 1);
+                                    //文字列を16進数2桁としてバイトに変換
+                                    byt = (byte)(byt + Convert.ToByte(szChar, 16));
+                                    alData.Add(byt);
+                                }
                                 break;
-                            }
+                            case 1:
+                                //2byteバイナリなら4文字
+                                iLoop = iLoop + 1;
 
-                            szChar = szString.Substring(iLoop, 1);
-                            //URLエンコードされていない場合でも%が入った時点で
-                            //バイナリとして判定する
-                            byt = (byte)(Convert.ToByte(szChar, 16) * 16);
-                            if (byt == 0xFE || byt == 0xFF)
-                            {//特殊文字ではないことが確定したため即飛ばす※処理速度向上
-                                continue;
-                            }
-                            else
-                            {
+                                //4文字に満たない場合でも例外ではなくDBの状況で切り捨てて判定
+                                if (iLoop < szString.Length)
+                                {
+                                    szChar = szString.Substring(iLoop, 1);
+                                    byt = (byte)(Convert.ToByte(szChar, 16) * 16);
+
+                                    iLoop = iLoop + 1;
+                                    if (iLoop < szString.Length)
+                                    {
+                                        szChar = szString.Substring(iLoop, 1);
+                                        byt = (byte)(byt + Convert.ToByte(szChar, 16));
+                                        alData.Add(byt);
+                                        iLoop = iLoop + 1;
+                                    }
+                                }
+
+                                if (iLoop >= szString.Length)
+                                {
+                                    break;
+                                }
+                                szChar = szString.Substring(iLoop, 1);
+                                byt = (byte)(Convert.ToByte(szChar, 16) * 16);
+
                                 iLoop = iLoop + 1;
                                 if (iLoop >= szString.Length)
                                 {
                                     break;
                                 }
                                 szChar = szString.Substring(iLoop, 1);
-                                //文字列を16進数2桁としてバイトに変換
+
                                 byt = (byte)(byt + Convert.ToByte(szChar, 16));
                                 alData.Add(byt);
-                            }
-                            break;
-                        case 1:
-                            //2byteバイナリなら4文字
-                            iLoop = iLoop + 1;
-
-                            //4文字に満たない場合でも例外ではなくDBの状況で切り捨てて判定
-                            if (iLoop < szString.Length)
-                            {
-                                szChar = szString.Substring(iLoop, 1);
-                                byt = (byte)(Convert.ToByte(szChar, 16) * 16);
-
+                                break;
+                            case 2:
+                                //通常のUTF8 ガラケー対応
                                 iLoop = iLoop + 1;
+                                //4文字に満たない場合でも例外ではなくDBの状況で切り捨てて判定
                                 if (iLoop < szString.Length)
                                 {
                                     szChar = szString.Substring(iLoop, 1);
-                                    byt = (byte)(byt + Convert.ToByte(szChar, 16));
-                                    alData.Add(byt);
+                                    byt = (byte)(Convert.ToByte(szChar, 16) * 16);
+
                                     iLoop = iLoop + 1;
+                                    if (iLoop < szString.Length)
+                                    {
+                                        szChar = szString.Substring(iLoop, 1);
+                                        byt = (byte)(byt + Convert.ToByte(szChar, 16));
+                                        alData.Add(byt);
+                                        iLoop = iLoop + 1;
+                                    }
                                 }
-                            }
 
-                            if (iLoop >= szString.Length)
-                            {
-                                break;
-                            }
-                            szChar = szString.Substring(iLoop, 1);
-                            byt = (byte)(Convert.ToByte(szChar, 16) * 16);
-
-                            iLoop = iLoop + 1;
-                            if (iLoop >= szString.Length)
-                            {
-                                break;
-                            }
-                            szChar = szString.Substring(iLoop, 1);
-
-                            byt = (byte)(byt + Convert.ToByte(szChar, 16));
-                            alData.Add(byt);
-                            break;
-                        case 2:
-                            //通常のUTF8 ガラケー対応
-                            iLoop = iLoop + 1;
-                            //4文字に満たない場合でも例外ではなくDBの状況で切り捨てて判定
-                            if (iLoop < szString.Length)
-                            {
-                                szChar = szString.Substring(iLoop, 1);
-                                byt = (byte)(Convert.ToByte(szChar, 16) * 16);
-
-                                iLoop = iLoop + 1;
-                                if (iLoop < szString.Length)
+                                if (iLoop >= szString.Length)
                                 {
-                                    szChar = szString.Substring(iLoop, 1);
-                                    byt = (byte)(byt + Convert.ToByte(szChar, 16));
-                                    alData.Add(byt);
-                                    iLoop = iLoop + 1;
+                                    break;
                                 }
-                            }
-
-                            if (iLoop >= szString.Length)
-                            {
+                                szChar = szString.Substring(iLoop, 1);
+                                ASCIIEncoding asciiEncode = new ASCIIEncoding();
+                                alData.Add(asciiEncode.GetBytes(szChar)[0]);
                                 break;
-                            }
-                            szChar = szString.Substring(iLoop, 1);
-                            ASCIIEncoding asciiEncode = new ASCIIEncoding();
-                            alData.Add(asciiEncode.GetBytes(szChar)[0]);
-                            break;
-                        default:
-                            break;
+                            default:
+                                break;
+                        }
+                    }
+                    catch (FormatException)
+                    {
+                        //16進数でない文字が続く%は通常の文字として扱い、次の文字から判定し直す
+                        alData.RemoveRange(iCount, alData.Count - iCount);
+                        alData.Add(0x25);
+                        iLoop = iStart;
                     }
 
                 }

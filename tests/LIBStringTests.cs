@@ -120,11 +120,15 @@ namespace nsValleTecTests
             try
             {
                 File.WriteAllBytes(szPath, abySJIS);
+                File.SetAttributes(szPath, FileAttributes.ReadOnly);
                 Assert.Equal("shift_jis", LIBString.GetTextEncoding(szPath, 0).WebName);
                 Assert.Equal("shift-jis", LIBString.GetTextEncodingString(abySJIS));
+                // 文字列の各文字がそのまま1バイトになる
+                Assert.Equal("shift_jis", LIBString.GetTextEncoding(Encoding.Latin1.GetString(abySJIS)).WebName);
             }
             finally
             {
+                File.SetAttributes(szPath, FileAttributes.Normal);
                 File.Delete(szPath);
             }
             Assert.Null(LIBString.GetTextEncoding(szPath, 0));
@@ -226,6 +230,7 @@ namespace nsValleTecTests
             Assert.Equal("あい", LIBString.URLDecodeString("%E3%81%82%E3%81%84"));
             Assert.Equal("あい", LIBString.URLDecodeUTF8String("%E3%81%82%E3%81%84"));
             Assert.Equal("あい", LIBString.URLDecodeUnicodeString("%U4230%U4430"));
+            Assert.Equal("あい", LIBString.URLDecodeUnicodeString("%u4230%u4430"));
         }
 
         [Fact]
@@ -241,6 +246,9 @@ namespace nsValleTecTests
         public void URLDecode_PlusIsSpaceAndAmpersandEnds()
         {
             Assert.Equal("a b!", LIBString.URLDecodeString("a+b%21&c=d"));
+            // 16進数が続かない%はそのまま残る
+            Assert.Equal("a%", LIBString.URLDecodeString("a%&b"));
+            Assert.Equal("%u30zz", LIBString.URLDecodeString("%u30zz"));
         }
 
         [Theory]
