@@ -93,7 +93,7 @@ namespace nsValleTec
                     // length makes the start point past the end, so Mid returns "".
                     iStart = szString.Length - iLength;
                 }
-                str = LIBString.Mid(szString, iStart, (int)iLength);
+                str = LIBString.Mid(szString, iStart, iLength);
             }
             catch
             {
@@ -201,7 +201,7 @@ namespace nsValleTec
                     if (iPosition2 >= 0)
                     {
                         iLength = iPosition2;
-                        szMajor = LIBString.Left(szVersion, (int)iLength);
+                        szMajor = LIBString.Left(szVersion, iLength);
                         iPosition1 = iPosition2;
                     }
                     else
@@ -216,7 +216,7 @@ namespace nsValleTec
                     if (iPosition2 >= 0)
                     {
                         iLength = iPosition2 - iPosition1 - 1;
-                        szMinor = LIBString.Mid(szVersion, iPosition1 + 1, (int)iLength);
+                        szMinor = LIBString.Mid(szVersion, iPosition1 + 1, iLength);
                         iPosition1 = iPosition2;
                     }
                     else
@@ -231,7 +231,7 @@ namespace nsValleTec
                     if (iPosition2 >= 0)
                     {
                         iLength = iPosition2 - iPosition1 - 1;
-                        szBuild = LIBString.Mid(szVersion, iPosition1 + 1, (int)iLength);
+                        szBuild = LIBString.Mid(szVersion, iPosition1 + 1, iLength);
                         iPosition1 = iPosition2;
                     }
                     else
@@ -555,7 +555,7 @@ namespace nsValleTec
             string str = "";
             try
             {
-                str = LIBString.ToIntString((int)LIBMath.HasuSyori(dData, 0, LIBMath.EHASUSYORI.enmChangeInt), (int)iKeta);
+                str = LIBString.ToIntString((int)LIBMath.HasuSyori(dData, 0, LIBMath.EHASUSYORI.enmChangeInt), iKeta);
             }
             catch
             {
@@ -898,7 +898,7 @@ namespace nsValleTec
             //一部のエンコードにはBOM（バイトオーダーマーク）がある
 
             //UTF-32（LE)
-            if (!(enc != null))
+            if (enc == null)
             {
                 if (abyString.Length >= 4)
                 {
@@ -909,7 +909,7 @@ namespace nsValleTec
                 }
             }
             //UTF-32（BE）
-            if (!(enc != null))
+            if (enc == null)
             {
                 if (abyString.Length >= 4)
                 {
@@ -920,7 +920,7 @@ namespace nsValleTec
                 }
             }
             //UTF-16（LE）
-            if (!(enc != null))
+            if (enc == null)
             {
                 if (abyString.Length >= 2)
                 {
@@ -931,7 +931,7 @@ namespace nsValleTec
                 }
             }
             //UTF-16（BE）
-            if (!(enc != null))
+            if (enc == null)
             {
                 if (abyString.Length >= 2)
                 {
@@ -943,7 +943,7 @@ namespace nsValleTec
             }
 
             //JISコード
-            if (!(enc != null))
+            if (enc == null)
             {
                 if (LIBString.IsJis(abyString))
                 {
@@ -951,7 +951,7 @@ namespace nsValleTec
                 }
             }
             //US-ASCII
-            if (!(enc != null))
+            if (enc == null)
             {
                 // An empty array passes IsAscii and is reported as us-ascii.
                 if (LIBString.IsAscii(abyString))
@@ -963,7 +963,7 @@ namespace nsValleTec
             //簡易判定　最も明確なコードが出力される
             //SHIFT_JIS,EUCJP,UTF8を同時に判定し判定に近いものを選択する
             // SJIS版は検訂で追加
-            if (!(enc != null))
+            if (enc == null)
             {
                 iSJIS = 0;
                 iEUC = 0;
