@@ -682,7 +682,7 @@ namespace nsValleTec
             // differ in spelling from GetTextEncodingString. It returns "" when nothing wins,
             // including any tie between the three counts.
             string strResult = "";
-            bool G_blJudge = true;
+            bool blJudge = true;
             int i;
             int iSize = byts.Length;
             int iControlCodeCount = 0;
@@ -721,12 +721,12 @@ namespace nsValleTec
                 if (iNullCount > 0)
                 {
                     strResult = "utf-16";
-                    G_blJudge = false;
+                    blJudge = false;
                 }
                 else
                 {
                     strResult = "";
-                    G_blJudge = false;
+                    blJudge = false;
                 }
             }
 
@@ -734,10 +734,10 @@ namespace nsValleTec
             //'JISコードで開業"ESC-("、"ESC-$"が含まれているときはJISコードとみなす
             //文章中に約物の記号などを使うと、そのバイトコードが、他のコードにあった
             //場合、そちらが優先される事があるので、先にチェックを行う
-            if (G_blJudge)
+            if (blJudge)
             {
                 // This loop does not stop at the first match: a later escape sequence overwrites
-                // strResult. Because G_blJudge is then false, the Shift_JIS/EUC/UTF-8 counting is
+                // strResult. Because blJudge is then false, the Shift_JIS/EUC/UTF-8 counting is
                 // skipped entirely.
                 for (i = 0; i < iSize - 1; i++)
                 {
@@ -751,43 +751,43 @@ namespace nsValleTec
                         if (byt2 >= 128)
                         {
                             strResult = "iso-8859-1";
-                            G_blJudge = false;
+                            blJudge = false;
                         }
                         else if ((iSize - 2 > i) && (byt2 == 0x24) && (byts[i + 2] == 0x40))
                         {
                             //JIS X 0208― 1990 漢字          →ESC-$-@
                             strResult = "iso-2022-jp";
-                            G_blJudge = false;
+                            blJudge = false;
                         }
                         else if ((iSize - 2 > i) && (byt2 == 0x24) && (byts[i + 2] == 0x42))
                         {
                             //JIS X 0208― 1978 漢字          →ESC-$-B
                             strResult = "iso-2022-jp";
-                            G_blJudge = false;
+                            blJudge = false;
                         }
                         else if ((iSize - 5 > i) && (byt2 == 0x26) && (byts[i + 2] == 0x40) && (byts[i + 3] == 0x1B) && (byts[i + 4] == 0x24) && (byts[i + 5] == 0x42))
                         {
                             //JIS X 0208-1990 復活した漢字   →ESC-&-@-ESC-$-B
                             strResult = "iso-2022-jp";
-                            G_blJudge = false;
+                            blJudge = false;
                         }
                         else if ((iSize - 3 > i) && (byt2 == 0x24) && (byts[i + 2] == 0x28) && (byts[i + 3] == 0x44))
                         {
                             //JIS X 0212-1990 補助漢字       →ESC-$-(-D
                             strResult = "iso-2022-jp";
-                            G_blJudge = false;
+                            blJudge = false;
                         }
                         else if ((iSize - 2 > i) && (byt2 == 0x28) && (byts[i + 2] == 66 || byts[i + 2] == 0x4A))
                         {
                             //JIS X 0201-1976 左側文字の一部 →ESC-(-B, ESC-(-J
                             strResult = "iso-2022-jp";
-                            G_blJudge = false;
+                            blJudge = false;
                         }
                         else if ((iSize - 2 > i) && (byt2 == 0x28) && (byts[i + 2] == 0x49))
                         {
                             //JIS X 0201-1976 右側文字の一部 →ESC-(-I
                             strResult = "iso-2022-jp";
-                            G_blJudge = false;
+                            blJudge = false;
                         }
                     }
                 }
@@ -795,7 +795,7 @@ namespace nsValleTec
 
 
             //SJISのチェック
-            if (G_blJudge)
+            if (blJudge)
             {
                 // The three counting loops are independent passes over the same bytes. Each skips
                 // the bytes it consumed, so one byte can count toward several encodings.
@@ -853,17 +853,17 @@ namespace nsValleTec
                 if (iEUCCount > iSJISCount && iEUCCount > iUTF8Count)
                 {
                     strResult = "EUC-JP";
-                    G_blJudge = false;
+                    blJudge = false;
                 }
                 else if (iSJISCount > iEUCCount && iSJISCount > iUTF8Count)
                 {
                     strResult = "shift_jis";
-                    G_blJudge = false;
+                    blJudge = false;
                 }
                 else if (iUTF8Count > iEUCCount && iUTF8Count > iSJISCount)
                 {
                     strResult = "utf-8";
-                    G_blJudge = false;
+                    blJudge = false;
                 }
             }
             return strResult;
@@ -968,8 +968,8 @@ namespace nsValleTec
                 iSJIS = 0;
                 iEUC = 0;
                 iUTF8 = 0;
-                bool bTemp = false;
-                blFlag1 = LIBString.IsUTF8(abyString, ref iUTF8, ref bTemp);
+                bool blBomFlag = false;
+                blFlag1 = LIBString.IsUTF8(abyString, ref iUTF8, ref blBomFlag);
                 blFlag2 = LIBString.IsSJIS(abyString, ref iSJIS);
                 bool blFlag3 = LIBString.IsEUC(abyString, ref iEUC);
                 if (blFlag1 || blFlag2 || blFlag3)
@@ -987,7 +987,7 @@ namespace nsValleTec
                         // A UTF8Encoding built with true emits the EF BB BF preamble when used for
                         // writing. It is chosen only when IsUTF8 met that sequence somewhere in
                         // the data.
-                        if (bTemp == true)
+                        if (blBomFlag == true)
                         {
                             enc = new UTF8Encoding(true);
                         }
@@ -1068,8 +1068,8 @@ namespace nsValleTec
                 iSJIS = 0;
                 iEUC = 0;
                 iUTF8 = 0;
-                bool bTemp = false;
-                blFlag1 = LIBString.IsUTF8(abyString, ref iUTF8, ref bTemp);
+                bool blBomFlag = false;
+                blFlag1 = LIBString.IsUTF8(abyString, ref iUTF8, ref blBomFlag);
                 blFlag2 = LIBString.IsSJIS(abyString, ref iSJIS);
                 bool blFlag3 = LIBString.IsEUC(abyString, ref iEUC);
                 if (blFlag1 || blFlag2 || blFlag3)
@@ -1087,7 +1087,7 @@ namespace nsValleTec
                         // Unlike GetTextEncoding, UTF-8 is named here only when an EF BB BF
                         // sequence was seen. Otherwise the result is "", and URLDecodeString then
                         // falls back to UTF-8 anyway.
-                        if (bTemp == true)
+                        if (blBomFlag == true)
                         {
                             szEncoding = "utf-8";
                         }
@@ -2013,11 +2013,11 @@ namespace nsValleTec
             int iTemp;
 
             string[] aszTemp = null;
-            string[] aszHikaku = new string[1];
-            string[] aszKannma = new string[1];
+            string[] aszComma = new string[1];
+            string[] aszHyphen = new string[1];
 
-            aszHikaku[0] = ",";//半角カンマ
-            aszKannma[0] = "-";//半角ハイフォン
+            aszComma[0] = ",";//半角カンマ
+            aszHyphen[0] = "-";//半角ハイフォン
 
             int iLoop;
             // All flags are cleared first, so text that cannot be parsed leaves every flag false;
@@ -2033,7 +2033,7 @@ namespace nsValleTec
             szValue = ZenkakuToHankaku(szValue);//全角を半角に
             szValue = szValue.Replace(" ", "");//スペースを削除
 
-            aszValue = szValue.Split(aszHikaku, StringSplitOptions.RemoveEmptyEntries);
+            aszValue = szValue.Split(aszComma, StringSplitOptions.RemoveEmptyEntries);
 
             if (aszValue.Length > 0)
             {
@@ -2041,11 +2041,11 @@ namespace nsValleTec
                 {
                     if (szValue2.Length > 0)
                     {
-                        iEnd = szValue2.IndexOf(aszKannma[0]);
+                        iEnd = szValue2.IndexOf(aszHyphen[0]);
                         if (iEnd >= 0)
                         {
                             //連続データの場合
-                            aszTemp = szValue2.Split(aszKannma, StringSplitOptions.RemoveEmptyEntries);
+                            aszTemp = szValue2.Split(aszHyphen, StringSplitOptions.RemoveEmptyEntries);
                             //一番目と二番目が数値であること
                             if (aszTemp.Length > 0 && aszTemp.Length == 2)
                             {
