@@ -688,7 +688,6 @@ namespace nsValleTec
             int iControlCodeCount = 0;
             int iNullCount = 0;
             int iSJISCount = 0;
-            int iJISCount = 0;
             int iEUCCount = 0;
             int iUTF8Count = 0;
 
@@ -777,7 +776,7 @@ namespace nsValleTec
                             strResult = "iso-2022-jp";
                             blJudge = false;
                         }
-                        else if ((iSize - 2 > i) && (byt2 == 0x28) && (byts[i + 2] == 66 || byts[i + 2] == 0x4A))
+                        else if ((iSize - 2 > i) && (byt2 == 0x28) && (byts[i + 2] == 0x42 || byts[i + 2] == 0x4A))
                         {
                             //JIS X 0201-1976 左側文字の一部 →ESC-(-B, ESC-(-J
                             strResult = "iso-2022-jp";
